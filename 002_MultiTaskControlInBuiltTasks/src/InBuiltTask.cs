@@ -2,12 +2,11 @@ using System;
 using System.Windows.Forms;
 using Microsoft.TeamFoundation.WorkItemTracking.Controls;
 using Microsoft.TeamFoundation.WorkItemTracking.Client;
-using Microsoft.TeamFoundation.WorkItemTracking.Common;
 
 
 namespace MultiTaskControl.InBuiltTasks
 {
-    public partial class InBuiltTask : MultiChildTask
+    public partial class InBuiltTask : MultiChildTaskBase
     {
         #region Constructors
 
