@@ -43,6 +43,8 @@ namespace MultiTaskControl.InBuiltTasks
 
         private void btnSaveWI_Click(object sender, EventArgs e)
         {
+            if (workItemFormControl1.Item.IsDirty || !workItemFormControl1.Item.IsValid())
+                SaveWorkItem();
         }
 
         /// <summary>
