@@ -197,8 +197,9 @@ namespace MultiTaskControl.MultiChildWorkItem
                 //Creating a LinkType End for the link
                 var linkType = _workItem.Store.WorkItemLinkTypes.LinkTypeEnds[_workItem.Store.WorkItemLinkTypes[this.LinkType].ReverseEnd.Name];
 
-                //Adding the link to the current work Item
-                workItemFormControl1.Item.Links.Add(new Microsoft.TeamFoundation.WorkItemTracking.Client.RelatedLink(linkType, _workItem.Id));
+                //Adding the link to the current work Item, once, though an earlier save failed
+                if (workItemFormControl1.Item.Links.Count == 0)
+                    workItemFormControl1.Item.Links.Add(new Microsoft.TeamFoundation.WorkItemTracking.Client.RelatedLink(linkType, _workItem.Id));
 
                 //Saving the work item
                 workItemFormControl1.Item.Save();

@@ -84,8 +84,10 @@ namespace MultiTaskControl.InBuiltTasks
                 WorkItemLinkTypeEnd WILType = _workItem.Store.WorkItemLinkTypes.LinkTypeEnds[_workItem.Store.WorkItemLinkTypes[LinkType].ReverseEnd.Name];
                 
                 // The link is added on the new item through the reverse end, so the parent sees
-                // the selected link type. The parent's Id must be nonzero.
-                workItemFormControl1.Item.Links.Add(new RelatedLink(WILType, _workItem.Id));
+                // the selected link type. The parent's Id must be nonzero. It is added once, though
+                // an earlier save failed.
+                if (workItemFormControl1.Item.Links.Count == 0)
+                    workItemFormControl1.Item.Links.Add(new RelatedLink(WILType, _workItem.Id));
                 workItemFormControl1.Item.Save();
                 return true;
             }
