@@ -62,11 +62,8 @@ namespace MultiTaskControl.MultiChildWorkItem
                     }
                     else if (rdManualWI.Checked)
                     {
-                        // Splitting on both characters leaves an empty entry between each CR and
-                        // LF, so "A\r\nB" gives three entries: "A", "", "B".
-                        string[] workItems = txtWINames.Text.Split(new char[] { '\n', '\r' });
-                        // The count bounds how many split entries are scanned, empty ones
-                        // included, not how many items get created.
+                        // Blank lines and Windows line breaks are dropped, so "A\r\nB" gives "A", "B".
+                        string[] workItems = txtWINames.Text.Split(new char[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
                         for (int i = 0; i < int.Parse(this.txtWICount.Text) && i < workItems.Length; i++)
                         {
                             if (string.IsNullOrEmpty(workItems[i]))
@@ -198,10 +195,11 @@ namespace MultiTaskControl.MultiChildWorkItem
             }
             if (this.rdManualWI.Checked)
             {
-                string[] workItems = txtWINames.Text.Split(new char[] { '\n', '\r' });
+                string[] workItems = txtWINames.Text.Split(new char[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
                 if (num != workItems.Length)
                 {
                     message += "Number of WorkItems requested and Number of Names entered do not match!!\n\r";
+                    result = false;
                 }
             }
 
