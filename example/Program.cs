@@ -26,7 +26,7 @@ namespace MultiTaskControl.Example
             store.AddLinkType("System.LinkTypes.Related", "Related", "Related");
             WorkItem story = project.WorkItemTypes["User Story"].NewWorkItem();
 
-            var form = new Form { Text = "User Story", ClientSize = new Size(1120, 460) };
+            var form = new Form { Text = "User Story", ClientSize = new Size(1120, 520) };
             var fields = new WorkItemFormControl { Item = story, Location = new Point(0, 36), Size = new Size(1120, 40) };
             var save = new Button { Text = "Save", Location = new Point(8, 6) };
             save.Click += delegate
@@ -43,7 +43,7 @@ namespace MultiTaskControl.Example
             var control = (Control)Activator.CreateInstance(controlType);
             ((IWorkItemControl)control).WorkItemDatasource = story;
             control.Location = new Point(0, 80);
-            control.Width = 1120;
+            control.Size = new Size(1120, 420);
             form.Controls.AddRange(new Control[] { save, fields, control });
             Application.Run(form);
             return 0;
