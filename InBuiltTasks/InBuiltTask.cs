@@ -62,15 +62,15 @@ namespace MultiTaskControl.InBuiltTasks
                         for (int WINumber = 1; WINumber <= int.Parse(txtWICount.Text); ++WINumber)
                         {
                             WorkItemType wit = _workItem.Project.WorkItemTypes[cmbWIType.SelectedItem.ToString()];
-                            CreateWI wiItem = new CreateWI();
+                            CreateWI wiDialog = new CreateWI();
 
                             // Looked up by the control name in CreateWI. Renaming that control
                             // makes this lookup return null.
-                            WorkItemFormControl fc = (WorkItemFormControl)wiItem.Controls["workItemFormControl1"];
+                            WorkItemFormControl fc = (WorkItemFormControl)wiDialog.Controls["workItemFormControl1"];
                             fc.Item = wit.NewWorkItem();
-                            wiItem.LinkedWI = _workItem;
-                            wiItem.LinkType = cmbLinkType.SelectedItem.ToString();
-                            wiItem.ShowDialog();
+                            wiDialog.LinkedWI = _workItem;
+                            wiDialog.LinkType = cmbLinkType.SelectedItem.ToString();
+                            wiDialog.ShowDialog();
 
                         }
                     }
@@ -107,19 +107,19 @@ namespace MultiTaskControl.InBuiltTasks
             }
         }
 
-        private void FillWorkItemType(WorkItem wiWIType)
+        private void FillWorkItemType(WorkItem workItem)
         {
             cmbWIType.Items.Clear();
-            foreach (WorkItemType wt in wiWIType.Store.Projects[wiWIType.Project.Name].WorkItemTypes)
+            foreach (WorkItemType wt in workItem.Store.Projects[workItem.Project.Name].WorkItemTypes)
             {
                 cmbWIType.Items.Add(wt.Name);
             }
         }
 
-        private void FillWorkItemLinks(WorkItem wiWIType)
+        private void FillWorkItemLinks(WorkItem workItem)
         {
             cmbLinkType.Items.Clear();
-            foreach (WorkItemLinkType wl in wiWIType.Store.WorkItemLinkTypes)
+            foreach (WorkItemLinkType wl in workItem.Store.WorkItemLinkTypes)
             {
                 // Reference names are stored here, and the click handler looks link types up by
                 // that same string.

@@ -192,9 +192,9 @@ namespace MultiTaskControl.MultiChildWorkItem
             this.Controls.Add(this.txtWICount);
             this.Controls.Add(this.btnCreateSubTask);
             this.ForeColor = System.Drawing.SystemColors.ButtonShadow;
-            this.Name = "InBuiltTask";
+            this.Name = "MultiChildWorkItem";
             this.Size = new System.Drawing.Size(985, 337);
-            this.Load += new System.EventHandler(this.InBuiltTask_Load);
+            this.Load += new System.EventHandler(this.MultiChildWorkItem_Load);
             this.pnlWITemplate.ResumeLayout(false);
             this.pnlWITemplate.PerformLayout();
             this.ResumeLayout(false);

@@ -50,14 +50,14 @@ namespace MultiTaskControl.MultiChildWorkItem
                     {
                         for (int i = 1; i <= int.Parse(this.txtWICount.Text); i++)
                         {
-                            var wiwiType = this._workItem.Project.WorkItemTypes[this.cmbWIType.SelectedItem.ToString()];
-                            CreateWI ws = new CreateWI();
-                            (ws.Controls["workItemFormControl1"] as Microsoft.TeamFoundation.WorkItemTracking.Controls.WorkItemFormControl).Item = wiwiType.NewWorkItem();
-                            ws.LinkedWI = this._workItem;
-                            ws.LinkType = this.cmbLinkType.SelectedItem.ToString();
+                            var wiType = this._workItem.Project.WorkItemTypes[this.cmbWIType.SelectedItem.ToString()];
+                            CreateWI wiDialog = new CreateWI();
+                            (wiDialog.Controls["workItemFormControl1"] as Microsoft.TeamFoundation.WorkItemTracking.Controls.WorkItemFormControl).Item = wiType.NewWorkItem();
+                            wiDialog.LinkedWI = this._workItem;
+                            wiDialog.LinkType = this.cmbLinkType.SelectedItem.ToString();
                             // ShowDialog blocks, so the forms open one at a time, each saved or
                             // discarded before the next.
-                            ws.ShowDialog();
+                            wiDialog.ShowDialog();
                         }
                     }
                     else if (rdManualWI.Checked)
@@ -68,12 +68,12 @@ namespace MultiTaskControl.MultiChildWorkItem
                         {
                             if (string.IsNullOrEmpty(workItems[i]))
                                 continue;
-                            var wiwiType = this._workItem.Project.WorkItemTypes[this.cmbWIType.SelectedItem.ToString()];
+                            var wiType = this._workItem.Project.WorkItemTypes[this.cmbWIType.SelectedItem.ToString()];
                             // The link is added to the new item and points at the current one, so
                             // it uses the reverse end; seen from the current item it then reads as
                             // the chosen link type.
                             var lnkType = this._workItem.Store.WorkItemLinkTypes.LinkTypeEnds[this._workItem.Store.WorkItemLinkTypes[this.cmbLinkType.SelectedItem.ToString()].ReverseEnd.Name];
-                            var wi = new WorkItem(wiwiType);
+                            var wi = new WorkItem(wiType);
                             wi.Title = workItems[i];
                             wi.State = "Active";
                             wi.Links.Add(new Microsoft.TeamFoundation.WorkItemTracking.Client.RelatedLink(lnkType, this._workItem.Id));
@@ -90,11 +90,11 @@ namespace MultiTaskControl.MultiChildWorkItem
         /// <summary>
         /// To get WorkItem types from the current project
         /// </summary>
-        /// <param name="wiWIType"></param>
-        private void FillWorkItemType(WorkItem wiWIType)
+        /// <param name="workItem"></param>
+        private void FillWorkItemType(WorkItem workItem)
         {
             this.cmbWIType.Items.Clear();
-            foreach (WorkItemType t in wiWIType.Store.Projects[wiWIType.Project.Name].WorkItemTypes)
+            foreach (WorkItemType t in workItem.Store.Projects[workItem.Project.Name].WorkItemTypes)
             {
                 // These names are later used as keys into Project.WorkItemTypes.
                 this.cmbWIType.Items.Add(t.Name);
@@ -104,11 +104,11 @@ namespace MultiTaskControl.MultiChildWorkItem
         /// <summary>
         /// To Get Link Types from store
         /// </summary>
-        /// <param name="wiWIType"></param>
-        private void FillWorkItemLinks(WorkItem wiWIType)
+        /// <param name="workItem"></param>
+        private void FillWorkItemLinks(WorkItem workItem)
         {
             this.cmbLinkType.Items.Clear();
-            foreach (WorkItemLinkType t in wiWIType.Store.WorkItemLinkTypes)
+            foreach (WorkItemLinkType t in workItem.Store.WorkItemLinkTypes)
             {
                 // Stores reference names because they are later used as keys into
                 // WorkItemLinkTypes.
@@ -121,7 +121,7 @@ namespace MultiTaskControl.MultiChildWorkItem
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void InBuiltTask_Load(object sender, EventArgs e)
+        private void MultiChildWorkItem_Load(object sender, EventArgs e)
         {
             if (this._workItem != null && this._workItem.Id != 0)
             {
