@@ -165,10 +165,9 @@ namespace MultiTaskControl.InBuiltTasks
         {
             bool ValidEntry = true;
             string ErrorMessage = string.Empty;
-            string tmpValue = txtWICount.Text.Trim();
             int parsedValue;
             int numOfWI = 0;
-            if (int.TryParse(tmpValue, out parsedValue))
+            if (int.TryParse(txtWICount.Text.Trim(), out parsedValue))
             {
                 numOfWI = int.Parse(txtWICount.Text);
             }

@@ -48,7 +48,7 @@ namespace MultiTaskControl.MultiChildWorkItem
             this.workItemFormControl1.Size = new System.Drawing.Size(1070, 731);
             this.workItemFormControl1.StatusHandler = null;
             this.workItemFormControl1.TabIndex = 0;
-            this.workItemFormControl1.UserActionRequiredBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(225)))));
+            this.workItemFormControl1.UserActionRequiredBackColor = System.Drawing.Color.FromArgb(255, 255, 225);
             this.workItemFormControl1.UserActionRequiredForeColor = System.Drawing.Color.Black;
             // 
             // btnSaveWI
@@ -162,9 +162,8 @@ namespace MultiTaskControl.MultiChildWorkItem
             {
                 if (workItemFormControl1.Item.IsDirty)
                 {
-                    var o = MessageBox.Show("Changes are made to the WorkItem \n\r Would you like to save changes", "Caution"
-                        , MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
-                    switch (o)
+                    switch (MessageBox.Show("Changes are made to the WorkItem \n\r Would you like to save changes", "Caution"
+                        , MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation))
                     {
                         case DialogResult.Yes:
 

@@ -84,7 +84,7 @@ namespace MultiTaskControl.MultiChildWorkItem
             this.workItemFormControl1.Size = new System.Drawing.Size(874, 60);
             this.workItemFormControl1.StatusHandler = null;
             this.workItemFormControl1.TabIndex = 4;
-            this.workItemFormControl1.UserActionRequiredBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(225)))));
+            this.workItemFormControl1.UserActionRequiredBackColor = System.Drawing.Color.FromArgb(255, 255, 225);
             this.workItemFormControl1.UserActionRequiredForeColor = System.Drawing.Color.Black;
             this.workItemFormControl1.Visible = false;
             // 

@@ -172,9 +172,8 @@ namespace MultiTaskControl.MultiChildWorkItem
             bool result = true;
             string message = string.Empty;
             // The count box takes one typed character, so accepted counts run from 0 to 9.
-            var t = this.txtWICount.Text.Trim();
             Int32 num = 0;
-            if (Int32.TryParse(t, out num))
+            if (Int32.TryParse(this.txtWICount.Text.Trim(), out num))
             {
                 num = int.Parse(this.txtWICount.Text);
             }
