@@ -88,7 +88,7 @@ namespace MultiTaskControl.Tests
         // timer of its own that ticks inside ShowDialog, and is done when it returns true. Mono
         // fires no timer again while its tick runs, so while a step runs, the next waits for the
         // prompt that it opens. Once the steps are done, or stuck, what is still open is closed,
-        // discarding, so that a broken job fails instead of hanging.
+        // discarding, so that a broken control fails instead of hanging.
         private static void WithSteps(Action modalAction, params Func<bool>[] steps)
         {
             int next = 0, running = 0;
