@@ -135,13 +135,16 @@ namespace MultiTaskControl.InBuiltTasks
             {
                 btnCreateSubTask.Enabled = true;
             }
-            else if (_workItem.Id == 0)
+            else if (_workItem == null || _workItem.Id == 0)
             {
                 btnCreateSubTask.Enabled = false;
             }
             ClearFields();
-            FillWorkItemType(_workItem);
-            FillWorkItemLinks(_workItem);
+            if (_workItem != null)
+            {
+                FillWorkItemType(_workItem);
+                FillWorkItemLinks(_workItem);
+            }
         }
 
         private void rdTemplateWI_CheckedChanged(object sender, EventArgs e)

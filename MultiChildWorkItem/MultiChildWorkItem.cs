@@ -129,14 +129,17 @@ namespace MultiTaskControl.MultiChildWorkItem
             }
             else
             {
-                if (this._workItem.Id == 0)
+                if (this._workItem == null || this._workItem.Id == 0)
                 {
                     this.btnCreateSubTask.Enabled = false;
                 }
             }
             ClearFields();
-            FillWorkItemType(_workItem);
-            FillWorkItemLinks(_workItem);
+            if (this._workItem != null)
+            {
+                FillWorkItemType(_workItem);
+                FillWorkItemLinks(_workItem);
+            }
         }
 
         private void rdTemplateWI_CheckedChanged(object sender, EventArgs e)

@@ -194,6 +194,16 @@ namespace MultiTaskControl.Tests
         }
 
         [Theory, MemberData(nameof(Controls))]
+        public void ShownBeforeAWorkItemIsHandedInTheControlLoadsWithCreateDisabled(Type controlType)
+        {
+            _control = (Control)Activator.CreateInstance(controlType);
+            _form.Controls.Add(_control);
+            _form.Show();
+
+            Assert.False(Find<Button>("btnCreateSubTask").Enabled);
+        }
+
+        [Theory, MemberData(nameof(Controls))]
         public void ModeButtonsSwitchTheNamesBox(Type controlType)
         {
             Show(controlType, saved: true);
