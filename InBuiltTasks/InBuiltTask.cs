@@ -71,6 +71,7 @@ namespace MultiTaskControl.InBuiltTasks
                             wiDialog.LinkedWI = _workItem;
                             wiDialog.LinkType = cmbLinkType.SelectedItem.ToString();
                             wiDialog.ShowDialog();
+                            wiDialog.Dispose();
 
                         }
                     }

@@ -58,6 +58,7 @@ namespace MultiTaskControl.MultiChildWorkItem
                             // ShowDialog blocks, so the forms open one at a time, each saved or
                             // discarded before the next.
                             wiDialog.ShowDialog();
+                            wiDialog.Dispose();
                         }
                     }
                     else if (rdManualWI.Checked)
