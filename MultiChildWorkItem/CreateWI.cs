@@ -204,8 +204,9 @@ namespace MultiTaskControl.MultiChildWorkItem
                 workItemFormControl1.Item.Save();
                 return true;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Caution", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;
             }
         }

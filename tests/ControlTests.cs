@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.TeamFoundation.WorkItemTracking.Client;
 using Microsoft.TeamFoundation.WorkItemTracking.Controls;
@@ -143,14 +144,16 @@ namespace MultiTaskControl.Tests
             return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Text == "Caution" && f.Visible);
         }
 
-        // Under Mono a MessageBox is a modal Form of its own; setting its result closes it.
-        private static Func<bool> AnswerPrompt(DialogResult answer)
+        // Under Mono a MessageBox is a modal Form of its own that keeps its text in msgbox_text;
+        // setting its result closes it.
+        private static Func<bool> AnswerPrompt(DialogResult answer, Action<string> readMessage = null)
         {
             return delegate
             {
                 Form prompt = Prompt();
                 if (prompt == null)
                     return false;
+                readMessage?.Invoke((string)prompt.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(prompt));
                 prompt.DialogResult = answer;
                 return true;
             };
@@ -260,13 +263,13 @@ namespace MultiTaskControl.Tests
             Enter("2", null, "Bug", "System.LinkTypes.Related");
             var newItems = new List<WorkItem>();
             string failedSave = null;
-
-            WithSteps(ClickCreate,
+            var steps = new List<Func<bool>>
+            {
                 InDialog((dialog, fields) =>
                 {
                     newItems.Add(fields.Item);
                     ClickSave(dialog);
-                    failedSave = dialog.Controls["label1"]?.Text;
+                    failedSave = dialog.Controls["label1"]?.Text ?? failedSave;
                     fields.Item.Title = "Bug one";
                     ClickSave(dialog);
                     dialog.Close();
@@ -277,14 +280,19 @@ namespace MultiTaskControl.Tests
                     fields.Item.Title = "Bug two";
                     ClickSave(dialog);
                     dialog.Close();
-                }));
+                }),
+            };
+            // InBuiltTask's dialog shows why a save failed in label1, MultiChildWorkItem's in a message box.
+            if (controlType == typeof(MultiChildWorkItem.MultiChildWorkItem))
+                steps.Insert(1, AnswerPrompt(DialogResult.OK, message => failedSave = message));
+
+            WithSteps(ClickCreate, steps.ToArray());
 
             Assert.All(newItems, item => Assert.Equal("Bug", item.Type.Name));
             Assert.Equal(new[] { 2, 3 }, newItems.Select(item => item.Id));
             AssertSavedWithOneLink(2, "Bug", "Bug one", "Related");
             AssertSavedWithOneLink(3, "Bug", "Bug two", "Related");
-            // Only InBuiltTask's dialog shows why a save failed.
-            Assert.Equal(controlType == typeof(InBuiltTasks.InBuiltTask) ? "The work item cannot be saved: the field 'Title' is empty." : null, failedSave);
+            Assert.Equal("The work item cannot be saved: the field 'Title' is empty.", failedSave);
         }
 
         [Theory, MemberData(nameof(Controls))]
@@ -293,7 +301,8 @@ namespace MultiTaskControl.Tests
             Show(controlType, saved: true);
             Enter("2", null, "Task", "System.LinkTypes.Hierarchy");
 
-            WithSteps(ClickCreate,
+            var steps = new List<Func<bool>>
+            {
                 InDialog((dialog, fields) => dialog.Close()),
                 AnswerPrompt(DialogResult.Yes),
                 CloseOpenDialog,
@@ -301,7 +310,13 @@ namespace MultiTaskControl.Tests
                 CloseOpenDialog,
                 AnswerPrompt(DialogResult.No),
                 InDialog((dialog, fields) => { fields.Item.Title = "Kept"; dialog.Close(); }),
-                AnswerPrompt(DialogResult.Yes));
+                AnswerPrompt(DialogResult.Yes),
+            };
+            // Saving the untitled item fails, and MultiChildWorkItem's dialog says so in a message box.
+            if (controlType == typeof(MultiChildWorkItem.MultiChildWorkItem))
+                steps.Insert(2, AnswerPrompt(DialogResult.OK));
+
+            WithSteps(ClickCreate, steps.ToArray());
 
             AssertSavedWithOneLink(2, "Task", "Kept", "Parent");
             Assert.Throws<KeyNotFoundException>(() => _store.GetWorkItem(3));
